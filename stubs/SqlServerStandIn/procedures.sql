@@ -1,6 +1,6 @@
 -- The SQL Server stand-in's stored procedures (see TdsServer.cs). A line "PROCEDURE name [name ...]" names
 -- the procedures that share the body below it; a procedure's parameters are the @names its body uses.
--- "Paid" is what the view DaNop holds: the lines of receipts that are not cancelled.
+-- "Paid" is what the view DaNop (tables.sql) holds: the lines of receipts that are not cancelled.
 
 PROCEDURE TS_MucThuTuyenSinh_KhoanNop_LePhi_DanhSach
 SELECT m.ID_thu_chi, m.So_tien,
@@ -33,3 +33,108 @@ UPDATE BienLaiThu SET Huy_phieu = 1, Ly_do = @Ly_do, Nguoi_huy = @Nguoi_huy WHER
 
 PROCEDURE ACC_BienLaiThuChiTiet_ThiLai_NC
 SELECT * FROM BienLaiThuChiTiet WHERE ID_bien_lai = @ID_bien_lai;
+
+PROCEDURE ACC_BienLaiThuThiLai_HuyPhieu_Update
+UPDATE BienLaiThu SET Huy_phieu = 1, Ly_do = @Ly_do WHERE ID_bien_lai = @ID_bien_lai;
+
+PROCEDURE sp_ACC_TongHopHocPhiSinhVien_HienThi_SoDuCuoiKy sp_ACC_TongHopHocPhiSinhVien_HienThi_HienTai
+SELECT Hoc_ky, Nam_hoc, SUM(Phai_nop) AS Phai_nop, SUM(Da_nop) AS Da_nop, SUM(Phai_nop - Da_nop) AS Con_no
+FROM CongNo WHERE ID_sv = @ID_sv GROUP BY Nam_hoc, Hoc_ky ORDER BY Nam_hoc, Hoc_ky;
+
+PROCEDURE ACC_TongHop_HocPhi_Xem
+SELECT Hoc_ky, Nam_hoc, ID_thu_chi, Phai_nop, Da_nop, Phai_nop - Da_nop AS Con_no
+FROM CongNo WHERE ID_sv = @ID_SV ORDER BY Nam_hoc, Hoc_ky, ID_thu_chi;
+
+PROCEDURE sp_ACC_TongHopHocPhiSinhVien_HienThi_TheoKy
+SELECT * FROM BienLaiThu WHERE Huy_phieu = 0 AND ID_sv = @ID_sv AND Hoc_ky = @Hoc_ky AND Nam_hoc = @Nam_hoc
+    AND date(Ngay_thu) BETWEEN date(@Tu_ngay) AND date(@Den_ngay) ORDER BY Ngay_thu;
+
+PROCEDURE ACC_TongHopHocPhiSinhVien_HienThi_KyTruocKySau sp_ACC_TongHopHocPhiSinhVien_HienThi_HienTai_TheoKy sp_ACC_TongHopHocPhiSinhVien_HienThi_HienTai_TheoKy_New
+SELECT IFNULL(SUM(CASE WHEN Nam_hoc < @Nam_hoc OR Nam_hoc = @Nam_hoc AND Hoc_ky < @Hoc_ky THEN Phai_nop - Da_nop END), 0) AS Du_ky_truoc,
+    IFNULL(SUM(CASE WHEN Nam_hoc = @Nam_hoc AND Hoc_ky = @Hoc_ky THEN Phai_nop END), 0) AS Phai_nop,
+    IFNULL(SUM(CASE WHEN Nam_hoc = @Nam_hoc AND Hoc_ky = @Hoc_ky THEN Da_nop END), 0) AS Da_nop
+FROM CongNo WHERE ID_sv = @ID_SV;
+
+PROCEDURE sp_ACC_TongHopHocPhiSinhVien_HienThi_HienTai_TheoKy_New_TheoDot sp_ACC_TongHopHocPhiSinhVien_HienThi_HienTai_TheoKy_New_TheoDot_LTTH
+SELECT IFNULL(SUM(CASE WHEN Nam_hoc < @Nam_hoc OR Nam_hoc = @Nam_hoc AND Hoc_ky < @Hoc_ky THEN Phai_nop - Da_nop END), 0) AS Du_ky_truoc,
+    IFNULL(SUM(CASE WHEN Nam_hoc = @Nam_hoc AND Hoc_ky = @Hoc_ky THEN Phai_nop END), 0) AS Phai_nop,
+    IFNULL(SUM(CASE WHEN Nam_hoc = @Nam_hoc AND Hoc_ky = @Hoc_ky THEN Da_nop END), 0) AS Da_nop
+FROM CongNo WHERE ID_sv = @ID_SV AND Dot = @Dot;
+
+PROCEDURE ACC_TongHopHocPhiSinhVien_8Ky
+SELECT * FROM (SELECT Hoc_ky, Nam_hoc, SUM(Phai_nop) AS Phai_nop, SUM(Da_nop) AS Da_nop, SUM(Phai_nop - Da_nop) AS Con_no
+    FROM CongNo WHERE ID_sv = @ID_sv AND (Nam_hoc < @Nam_hoc OR Nam_hoc = @Nam_hoc AND Hoc_ky <= @Hoc_ky)
+    GROUP BY Nam_hoc, Hoc_ky ORDER BY Nam_hoc DESC, Hoc_ky DESC LIMIT 8)
+ORDER BY Nam_hoc, Hoc_ky;
+
+PROCEDURE ACC_TongHopHocPhiSinhVien_XemTheoHocPhan_Ixnebex ACC_TongHopHocPhiSinhVien_XemTheoHocPhan_LTTH
+SELECT Hoc_ky, Nam_hoc, Ky_dang_ky, ID_mon_tc, So_tin_chi, So_tien FROM KhoanPhaiNop
+WHERE ID_sv = @ID_SV AND ID_mon_tc IS NOT NULL ORDER BY Nam_hoc, Hoc_ky, ID_mon_tc;
+
+PROCEDURE ACC_TongHopHocPhiSinhVien_PhaiNop_TinChi ACC_TongHopHocPhiSinhVien_PhaiNop_TinChi_LTTH ACC_TongHopHocPhiSinhVien_PhaiNop_TinChi_Reset ACC_TongHopHocPhiSinhVien_PhaiNop_TinChi_Reset_LTTH ACC_TongHopHocPhiSinhVien_PhaiNop_TinChi_BLTH_PRO
+SELECT Hoc_ky, Nam_hoc, SUM(So_tin_chi) AS So_tin_chi, SUM(So_tien) AS So_tien FROM KhoanPhaiNop
+WHERE ID_sv = @ID_SV AND ID_mon_tc IS NOT NULL GROUP BY Nam_hoc, Hoc_ky ORDER BY Nam_hoc, Hoc_ky;
+
+PROCEDURE ACC_TongHopHocPhiSinhVien_PhaiNop_TinChi_BoSung ACC_TongHopHocPhiSinhVien_PhaiNop_TinChi_BoSung_LTTH ACC_TongHopHocPhiSinhVien_PhaiNop_TinChi_TheoKy ACC_TongHopHocPhiSinhVien_PhaiNop_TinChi_TheoKy_LTTH
+SELECT Hoc_ky, Nam_hoc, SUM(So_tin_chi) AS So_tin_chi, SUM(So_tien) AS So_tien FROM KhoanPhaiNop
+WHERE ID_sv = @ID_SV AND Ky_dang_ky = @Ky_dang_ky AND ID_mon_tc IS NOT NULL GROUP BY Nam_hoc, Hoc_ky ORDER BY Nam_hoc, Hoc_ky;
+
+PROCEDURE ACC_TongHop_ThiLai_Main
+SELECT b.ID_bien_lai, b.ID_sv, b.So_phieu, b.Ngay_thu, SUM(ct.So_tien) AS Tong_tien
+FROM BienLaiThu b JOIN SinhVien s ON s.ID_sv = b.ID_sv JOIN BienLaiThuChiTiet ct ON ct.ID_bien_lai = b.ID_bien_lai
+WHERE b.Huy_phieu = 0 AND s.ID_he = @ID_he AND b.Hoc_ky = @Hoc_ky AND b.Nam_hoc = @Nam_hoc
+    AND date(b.Ngay_thu) BETWEEN date(@Tu_ngay) AND date(@Den_ngay)
+GROUP BY b.ID_bien_lai ORDER BY b.ID_bien_lai;
+
+PROCEDURE ACC_TongHop_ThiLai_SUB
+SELECT ct.* FROM BienLaiThu b JOIN SinhVien s ON s.ID_sv = b.ID_sv JOIN BienLaiThuChiTiet ct ON ct.ID_bien_lai = b.ID_bien_lai
+WHERE b.Huy_phieu = 0 AND s.ID_he = @ID_he AND b.Hoc_ky = @Hoc_ky AND b.Nam_hoc = @Nam_hoc
+    AND date(b.Ngay_thu) BETWEEN date(@Tu_ngay) AND date(@Den_ngay)
+ORDER BY ct.ID_bien_lai, ct.ID_bien_lai_chi_tiet;
+
+PROCEDURE sp_ACC_TongHopHocPhiSinhVien_CongNo sp_ACC_TongHopHocPhiSinhVien_CongNo_LTTH
+SELECT c.ID_sv, s.ID_lop, SUM(c.Phai_nop) AS Phai_nop, SUM(c.Da_nop) AS Da_nop, SUM(c.Phai_nop - c.Da_nop) AS Con_no
+FROM CongNo c JOIN SinhVien s ON s.ID_sv = c.ID_sv
+WHERE c.Hoc_ky = @Hoc_ky AND c.Nam_hoc = @Nam_hoc AND instr(',' || @Dieu_kien || ',', ',' || s.ID_lop || ',') > 0
+GROUP BY c.ID_sv ORDER BY c.ID_sv;
+
+PROCEDURE sp_ACC_TongHopHocPhiSinhVien_CongNo_TheoDot sp_ACC_TongHopHocPhiSinhVien_CongNo_TheoDot_LTTH
+SELECT c.ID_sv, s.ID_lop, SUM(c.Phai_nop) AS Phai_nop, SUM(c.Da_nop) AS Da_nop, SUM(c.Phai_nop - c.Da_nop) AS Con_no
+FROM CongNo c JOIN SinhVien s ON s.ID_sv = c.ID_sv
+WHERE c.Hoc_ky = @Hoc_ky AND c.Nam_hoc = @Nam_hoc AND c.Dot = @Dot AND instr(',' || @Dieu_kien || ',', ',' || s.ID_lop || ',') > 0
+GROUP BY c.ID_sv ORDER BY c.ID_sv;
+
+PROCEDURE sp_ACC_TongHopThuKhacSinhVien_CongNo
+SELECT c.ID_sv, s.ID_lop, SUM(c.Phai_nop) AS Phai_nop, SUM(c.Da_nop) AS Da_nop, SUM(c.Phai_nop - c.Da_nop) AS Con_no
+FROM CongNo c JOIN SinhVien s ON s.ID_sv = c.ID_sv
+WHERE c.Hoc_ky = @Hoc_ky AND c.Nam_hoc = @Nam_hoc AND c.ID_thu_chi = @ID_thu_chi AND instr(',' || @Dieu_kien || ',', ',' || s.ID_lop || ',') > 0
+GROUP BY c.ID_sv ORDER BY c.ID_sv;
+
+PROCEDURE sp_ACC_TongHopHocPhiSinhVien_CongNo_TongHop_TuNgay_DenNgay_LTTH ACC_TongHopHocPhiSinhVien_CongNo_TongHop_TuNgay_DenNgay_LTTH_GOP
+WITH t AS (SELECT c.ID_sv, s.ID_lop, c.Phai_nop, IFNULL((SELECT SUM(d.So_tien) FROM DaNop d WHERE d.ID_sv = c.ID_sv AND d.Hoc_ky = c.Hoc_ky
+        AND d.Nam_hoc = c.Nam_hoc AND d.ID_thu_chi = c.ID_thu_chi AND date(d.Ngay_thu) BETWEEN date(@Ngay_bat_dau) AND date(@Ngay_tong_hop)), 0) AS Da_nop
+    FROM CongNo c JOIN SinhVien s ON s.ID_sv = c.ID_sv
+    WHERE c.Hoc_ky = @Hoc_ky AND c.Nam_hoc = @Nam_hoc AND c.Dot = @Dot AND instr(',' || @Dieu_kien || ',', ',' || s.ID_lop || ',') > 0)
+SELECT ID_sv, ID_lop, SUM(Phai_nop) AS Phai_nop, SUM(Da_nop) AS Da_nop, SUM(Phai_nop - Da_nop) AS Con_no FROM t GROUP BY ID_sv ORDER BY ID_sv;
+
+PROCEDURE ACC_TongHopHocPhiSinhVien_CongNo_TongHop_TuNgay_DenNgay_LTTH_GOP_TheoNganh
+WITH t AS (SELECT s.ID_nganh, c.Phai_nop, IFNULL((SELECT SUM(d.So_tien) FROM DaNop d WHERE d.ID_sv = c.ID_sv AND d.Hoc_ky = c.Hoc_ky
+        AND d.Nam_hoc = c.Nam_hoc AND d.ID_thu_chi = c.ID_thu_chi AND date(d.Ngay_thu) BETWEEN date(@Ngay_bat_dau) AND date(@Ngay_tong_hop)), 0) AS Da_nop
+    FROM CongNo c JOIN SinhVien s ON s.ID_sv = c.ID_sv
+    WHERE c.Hoc_ky = @Hoc_ky AND c.Nam_hoc = @Nam_hoc AND c.Dot = @Dot AND instr(',' || @Dieu_kien || ',', ',' || s.ID_lop || ',') > 0)
+SELECT ID_nganh, SUM(Phai_nop) AS Phai_nop, SUM(Da_nop) AS Da_nop, SUM(Phai_nop - Da_nop) AS Con_no FROM t GROUP BY ID_nganh ORDER BY ID_nganh;
+
+PROCEDURE sp_ACC_TongHopHocPhiSinhVien_CongNo_TongHop sp_ACC_TongHopHocPhiSinhVien_CongNo_TongHop_LTTH
+DELETE FROM CongNoTongHop WHERE Hoc_ky = @Hoc_ky AND Nam_hoc = @Nam_hoc AND Dieu_kien = @Dieu_kien
+    AND date(Ngay_tong_hop) = date(@Ngay_tong_hop) AND Dot = @Dot;
+INSERT INTO CongNoTongHop
+SELECT @Hoc_ky, @Nam_hoc, @Dieu_kien, @Ngay_tong_hop, @Dot, ID_sv, SUM(Phai_nop), SUM(Da_nop), SUM(Phai_nop - Da_nop)
+FROM (SELECT c.ID_sv, c.Phai_nop, IFNULL((SELECT SUM(d.So_tien) FROM DaNop d WHERE d.ID_sv = c.ID_sv AND d.Hoc_ky = c.Hoc_ky
+        AND d.Nam_hoc = c.Nam_hoc AND d.ID_thu_chi = c.ID_thu_chi AND date(d.Ngay_thu) <= date(@Ngay_tong_hop)), 0) AS Da_nop
+    FROM CongNo c JOIN SinhVien s ON s.ID_sv = c.ID_sv
+    WHERE c.Hoc_ky = @Hoc_ky AND c.Nam_hoc = @Nam_hoc AND c.Dot = @Dot AND instr(',' || @Dieu_kien || ',', ',' || s.ID_lop || ',') > 0)
+GROUP BY ID_sv;
+
+PROCEDURE sp_ACC_TongHopHocPhiSinhVien_CongNo_TongHop_Load sp_ACC_TongHopHocPhiSinhVien_CongNo_TongHop_Load_LTTH
+SELECT ID_sv, Phai_nop, Da_nop, Con_no FROM CongNoTongHop WHERE Hoc_ky = @Hoc_ky AND Nam_hoc = @Nam_hoc AND Dieu_kien = @Dieu_kien
+    AND date(Ngay_tong_hop) = date(@Ngay_tong_hop) AND Dot = @Dot ORDER BY ID_sv;

@@ -34,3 +34,11 @@ CREATE TABLE ThongTinHoaDon (ID_hoa_don INTEGER PRIMARY KEY, ID_bien_lai INT, Ty
     ngay_in_cdoi DATETIME, inv_deliveryOrderNumber NVARCHAR, inv_deliveryOrderDate DATETIME, inv_deliveryBy NVARCHAR,
     inv_transportationMethod NVARCHAR, inv_fromWarehouseName NVARCHAR, inv_toWarehouseName NVARCHAR, inv_sobangke NVARCHAR,
     inv_ngaybangke DATETIME, key_api NVARCHAR, hoadon68_id INT);
+-- Paid: the lines of receipts that are not cancelled.
+CREATE VIEW DaNop AS SELECT b.ID_sv, b.Hoc_ky, b.Nam_hoc, b.Ngay_thu, ct.ID_thu_chi, ct.So_tien
+    FROM BienLaiThu b JOIN BienLaiThuChiTiet ct ON ct.ID_bien_lai = b.ID_bien_lai WHERE b.Huy_phieu = 0;
+-- What a student owes per term and fee item, with what is paid on it.
+CREATE VIEW CongNo AS SELECT k.ID_sv, k.Hoc_ky, k.Nam_hoc, k.ID_thu_chi, k.Dot, k.ID_mon_tc, SUM(k.So_tien) AS Phai_nop,
+    IFNULL((SELECT SUM(d.So_tien) FROM DaNop d WHERE d.ID_sv = k.ID_sv AND d.Hoc_ky = k.Hoc_ky AND d.Nam_hoc = k.Nam_hoc
+        AND d.ID_thu_chi = k.ID_thu_chi), 0) AS Da_nop
+    FROM KhoanPhaiNop k GROUP BY k.ID_sv, k.Hoc_ky, k.Nam_hoc, k.ID_thu_chi;

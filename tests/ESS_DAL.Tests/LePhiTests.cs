@@ -27,12 +27,11 @@ namespace ESS_DAL.Tests
             Assert.Equal(id, dal.Get_IDBienLai_ThuLePhi(7, 2026, 1, 1, 3));
             DataRow row = Assert.Single(dal.Get_BienLai_ThuLePhi(7, 2026, 1, 1, 3).Rows.Cast<DataRow>());
             Assert.Equal((300000m, "Lan", new DateTime(2026, 7, 1)), ((decimal)row["So_tien"], (string)row["Nguoi_thu"], (DateTime)row["Ngay_thu"]));
-            DataTable items = dal.DanhSachKhoanNopLePhi_ThiSinh(7, 2026);
-            Assert.Equal(new[] { "1:300000:250000", "2:50000:50000" }, items.Rows.Cast<DataRow>().Select(r => $"{r[0]}:{r[1]:0}:{r[2]:0}"));
+            Assert.Equal(new[] { "1|300000|250000", "2|50000|50000" }, StandIn.Rows(dal.DanhSachKhoanNopLePhi_ThiSinh(7, 2026)));
 
             Assert.Equal(1, dal.Update_BienLaiThu_LePhi_HuyPhieu(id, "Thu nhầm", "Lan"));
             Assert.Equal(0, dal.Get_IDBienLai_ThuLePhi(7, 2026, 1, 1, 3));
-            Assert.Equal("0", dal.DanhSachKhoanNopLePhi_ThiSinh(7, 2026).Rows[0]["Da_nop"].ToString());
+            Assert.Equal(new[] { "1|300000|0", "2|50000|0" }, StandIn.Rows(dal.DanhSachKhoanNopLePhi_ThiSinh(7, 2026)));
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System.Data;
+using System.Globalization;
 using System.Data.SqlClient;
 using Connect_EDU;
 using SqlServerStandIn;
@@ -33,6 +34,10 @@ namespace ESS_DAL.Tests
                 return dt;
             }
         }
+
+        // A table's rows as text, one "a|b|c" a row: numbers without trailing zeros, dates as yyyy-MM-dd.
+        public static string[] Rows(DataTable table) => table.Rows.Cast<DataRow>().Select(row => string.Join("|", row.ItemArray.Select(v =>
+            v is DateTime d ? d.ToString("yyyy-MM-dd") : string.Format(CultureInfo.InvariantCulture, "{0:0.##}", v)))).ToArray();
     }
 
     [CollectionDefinition("stand-in")]
