@@ -138,3 +138,119 @@ GROUP BY ID_sv;
 PROCEDURE sp_ACC_TongHopHocPhiSinhVien_CongNo_TongHop_Load sp_ACC_TongHopHocPhiSinhVien_CongNo_TongHop_Load_LTTH
 SELECT ID_sv, Phai_nop, Da_nop, Con_no FROM CongNoTongHop WHERE Hoc_ky = @Hoc_ky AND Nam_hoc = @Nam_hoc AND Dieu_kien = @Dieu_kien
     AND date(Ngay_tong_hop) = date(@Ngay_tong_hop) AND Dot = @Dot ORDER BY ID_sv;
+
+PROCEDURE ACC_BienLaiThu_HienThi_DanhSach_HocPhi_TheoNgay_SoPhieu ACC_BienLaiThu_HienThi_DanhSach_HocPhi_TheoNgay_SoPhieu_ThuKhac ACC_BienLaiThu_HienThi_DanhSach_ThuKhac_TheoNgay ACC_BienLaiThu_HienThi_DanhSach_TuyenSinh_TheoNgay ACC_HienThi_DanhSach_ThuKhac_KhoanThu_TheoNgay
+SELECT b.* FROM BienLaiThu b JOIN SinhVien s ON s.ID_sv = b.ID_sv
+WHERE b.Huy_phieu = 0 AND b.Hoc_ky = @Hoc_ky AND b.Nam_hoc = @Nam_hoc AND b.Thu_chi = @Thu_chi
+    AND instr(',' || @dsID_lop || ',', ',' || s.ID_lop || ',') > 0 AND date(b.Ngay_thu) BETWEEN date(@Tu_ngay) AND date(@Den_ngay)
+    AND EXISTS (SELECT 1 FROM BienLaiThuChiTiet ct WHERE ct.ID_bien_lai = b.ID_bien_lai AND ct.ID_thu_chi = @ID_thu_chi)
+ORDER BY b.Ngay_thu, b.So_phieu;
+
+PROCEDURE ACC_BienLaiThu_HienThi_DanhSach_HocPhi_TheoNgay_SoPhieuHuy ACC_BienLaiThu_HienThi_DanhSach_HocPhi_TheoNgay_SoPhieu_ThuKhacHuy
+SELECT b.* FROM BienLaiThu b JOIN SinhVien s ON s.ID_sv = b.ID_sv
+WHERE b.Huy_phieu = 1 AND b.Hoc_ky = @Hoc_ky AND b.Nam_hoc = @Nam_hoc AND b.Thu_chi = @Thu_chi
+    AND instr(',' || @dsID_lop || ',', ',' || s.ID_lop || ',') > 0 AND date(b.Ngay_thu) BETWEEN date(@Tu_ngay) AND date(@Den_ngay)
+    AND EXISTS (SELECT 1 FROM BienLaiThuChiTiet ct WHERE ct.ID_bien_lai = b.ID_bien_lai AND ct.ID_thu_chi = @ID_thu_chi)
+ORDER BY b.Ngay_thu, b.So_phieu;
+
+PROCEDURE ACC_BienLaiThu_HienThi_DanhSach_ThuKhac ACC_BienLaiThu_HienThi_DanhSach_TuyenSinh
+SELECT b.* FROM BienLaiThu b JOIN SinhVien s ON s.ID_sv = b.ID_sv
+WHERE b.Huy_phieu = 0 AND b.Hoc_ky = @Hoc_ky AND b.Nam_hoc = @Nam_hoc AND b.Thu_chi = @Thu_chi
+    AND instr(',' || @dsID_lop || ',', ',' || s.ID_lop || ',') > 0
+    AND EXISTS (SELECT 1 FROM BienLaiThuChiTiet ct WHERE ct.ID_bien_lai = b.ID_bien_lai AND ct.ID_thu_chi = @ID_thu_chi)
+ORDER BY b.Ngay_thu, b.So_phieu;
+
+PROCEDURE ACC_BienLaiThu_HienThi_ThongKe_NopHocPhi_TheoNgay
+SELECT b.ID_sv, SUM(ct.So_tien) AS So_tien
+FROM BienLaiThu b JOIN SinhVien s ON s.ID_sv = b.ID_sv JOIN BienLaiThuChiTiet ct ON ct.ID_bien_lai = b.ID_bien_lai
+WHERE b.Huy_phieu = 0 AND b.Hoc_ky = @Hoc_ky AND b.Nam_hoc = @Nam_hoc AND b.Thu_chi = @Thu_chi
+    AND instr(',' || @dsID_lop || ',', ',' || s.ID_lop || ',') > 0 AND date(b.Ngay_thu) BETWEEN date(@Tu_ngay) AND date(@Den_ngay)
+    AND EXISTS (SELECT 1 FROM BienLaiThuChiTiet l WHERE l.ID_bien_lai = b.ID_bien_lai AND l.ID_thu_chi = @ID_thu_chi)
+GROUP BY b.ID_sv ORDER BY b.ID_sv;
+
+PROCEDURE ACC_BaoCaoTongHop_CacKhoanThu_TheoNgay
+SELECT ct.ID_thu_chi, SUM(ct.So_tien) AS So_tien
+FROM BienLaiThu b JOIN SinhVien s ON s.ID_sv = b.ID_sv JOIN BienLaiThuChiTiet ct ON ct.ID_bien_lai = b.ID_bien_lai
+WHERE b.Huy_phieu = 0 AND b.Hoc_ky = @Hoc_ky AND b.Nam_hoc = @Nam_hoc AND b.Thu_chi = @Thu_chi
+    AND instr(',' || @dsID_lop || ',', ',' || s.ID_lop || ',') > 0 AND date(b.Ngay_thu) BETWEEN date(@Tu_ngay) AND date(@Den_ngay)
+    AND EXISTS (SELECT 1 FROM BienLaiThuChiTiet l WHERE l.ID_bien_lai = b.ID_bien_lai AND l.ID_thu_chi = @ID_thu_chi)
+GROUP BY ct.ID_thu_chi ORDER BY ct.ID_thu_chi;
+
+PROCEDURE ACC_BienLaiThuKhac_Get_ID
+SELECT ID_bien_lai FROM BienLaiThu WHERE Huy_phieu = 0 AND ID_sv = @ID_sv AND Hoc_ky = @Hoc_ky AND Nam_hoc = @Nam_hoc
+    AND Dot_thu = @Dot_thu AND Lan_thu = @Lan_thu AND Thu_chi = @Thu_chi;
+
+PROCEDURE spACC_TongHopCongNoSinhVien
+DELETE FROM CongNoTheoKy WHERE Loai = 0 AND ID_lop = @ID_lop;
+INSERT INTO CongNoTheoKy SELECT 0, s.ID_lop, c.ID_sv, c.Hoc_ky, c.Nam_hoc, SUM(c.Phai_nop), SUM(c.Da_nop), SUM(c.Phai_nop - c.Da_nop)
+FROM CongNo c JOIN SinhVien s ON s.ID_sv = c.ID_sv WHERE s.ID_lop = @ID_lop GROUP BY c.ID_sv, c.Nam_hoc, c.Hoc_ky;
+SELECT changes();
+
+PROCEDURE ACC_TongHopCongNoHocPhiSinhVien
+DELETE FROM CongNoTheoKy WHERE Loai = 1 AND ID_lop = @ID_lop;
+INSERT INTO CongNoTheoKy SELECT 1, s.ID_lop, c.ID_sv, c.Hoc_ky, c.Nam_hoc, SUM(c.Phai_nop), SUM(c.Da_nop), SUM(c.Phai_nop - c.Da_nop)
+FROM CongNo c JOIN SinhVien s ON s.ID_sv = c.ID_sv WHERE s.ID_lop = @ID_lop AND c.ID_mon_tc IS NOT NULL GROUP BY c.ID_sv, c.Nam_hoc, c.Hoc_ky;
+SELECT changes();
+
+PROCEDURE ACC_TongHopCongNo_KinhPhi_SinhVien
+DELETE FROM CongNoTheoKy WHERE Loai = 2 AND ID_lop = @ID_lop;
+INSERT INTO CongNoTheoKy SELECT 2, s.ID_lop, c.ID_sv, c.Hoc_ky, c.Nam_hoc, SUM(c.Phai_nop), SUM(c.Da_nop), SUM(c.Phai_nop - c.Da_nop)
+FROM CongNo c JOIN SinhVien s ON s.ID_sv = c.ID_sv WHERE s.ID_lop = @ID_lop AND c.ID_mon_tc IS NULL GROUP BY c.ID_sv, c.Nam_hoc, c.Hoc_ky;
+SELECT changes();
+
+PROCEDURE ACC_TongHopDanhSachCongNoHocPhiTheoKy
+SELECT ID_lop, ID_sv, Hoc_ky, Nam_hoc, Phai_nop, Da_nop, Con_no FROM CongNoTheoKy
+WHERE Loai = 1 AND instr(',' || @dsID_lop || ',', ',' || ID_lop || ',') > 0 ORDER BY ID_lop, ID_sv, Nam_hoc, Hoc_ky;
+
+PROCEDURE ACC_TongHopDanhSachCongNoKinhPhiTheoKy
+SELECT ID_lop, ID_sv, Hoc_ky, Nam_hoc, Phai_nop, Da_nop, Con_no FROM CongNoTheoKy
+WHERE Loai = 2 AND instr(',' || @dsID_lop || ',', ',' || ID_lop || ',') > 0 ORDER BY ID_lop, ID_sv, Nam_hoc, Hoc_ky;
+
+PROCEDURE ACC_TongHopCongNoHocPhiTheoKy
+SELECT ID_lop, SUM(Phai_nop) AS Phai_nop, SUM(Da_nop) AS Da_nop, SUM(Con_no) AS Con_no FROM CongNoTheoKy
+WHERE Loai = 1 AND instr(',' || @dsID_lop || ',', ',' || ID_lop || ',') > 0 GROUP BY ID_lop ORDER BY ID_lop;
+
+PROCEDURE ACC_TongHopCongNoKinhPhiTheoKy_DanhSach
+SELECT ID_lop, SUM(Phai_nop) AS Phai_nop, SUM(Da_nop) AS Da_nop, SUM(Con_no) AS Con_no FROM CongNoTheoKy
+WHERE Loai = 2 AND instr(',' || @dsID_lop || ',', ',' || ID_lop || ',') > 0 GROUP BY ID_lop ORDER BY ID_lop;
+
+PROCEDURE STU_QuaTrinhVaoRa_SinhVien_HienThi
+SELECT Ngay, Noi_dung FROM QuaTrinhVaoRa WHERE ID_sv = @ID_sv ORDER BY Ngay;
+
+PROCEDURE ACC_HDDT_log_Insert
+INSERT INTO HDDT_log (ID_bien_lai, inv_InvoiceAuth_id, Date_Insert, Ghi_chu) VALUES (@ID_bien_lai, @inv_InvoiceAuth_id, @Date_Insert, @Ghi_chu);
+SELECT last_insert_rowid();
+
+PROCEDURE ACC_KhoanNopKhac_HocKy_SinhVien_Load_List
+SELECT ID_thu_chi, Phai_nop, Da_nop, Phai_nop - Da_nop AS Con_no FROM CongNo
+WHERE ID_sv = @ID_sv AND Hoc_ky = @Hoc_ky AND Nam_hoc = @Nam_hoc AND ID_mon_tc IS NULL ORDER BY ID_thu_chi;
+
+PROCEDURE ACC_BienLaiTongHopDaNopHocPhi_TheoKy_NC_ThuKhac
+SELECT Hoc_ky, Nam_hoc, SUM(Da_nop) AS Da_nop FROM CongNo WHERE ID_sv = @ID_sv AND ID_mon_tc IS NULL
+GROUP BY Nam_hoc, Hoc_ky ORDER BY Nam_hoc, Hoc_ky;
+
+PROCEDURE ACC_ThongTinHoaDon_Insert
+INSERT INTO ThongTinHoaDon (ID_bien_lai, Type, windowid, id, inv_InvoiceAuth_id, inv_invoiceType, inv_InvoiceCode_id,
+    inv_invoiceSeries, inv_invoiceNumber, inv_invoiceName, inv_invoiceIssuedDate, inv_submittedDate, inv_contractNumber,
+    inv_contractDate, inv_currencyCode, inv_exchangeRate, inv_invoiceNote, inv_adjustmentType, inv_originalInvoiceId,
+    inv_additionalReferenceDes, inv_additionalReferenceDate, inv_buyerDisplayName, ma_dt, inv_buyerLegalName, inv_buyerTaxCode,
+    inv_buyerAddressLine, inv_buyerEmail, inv_buyerBankAccount, inv_buyerBankName, inv_paymentMethodName, inv_sellerBankAccount,
+    inv_sellerBankName, inv_discountAmount, trang_thai, user_new, date_new, user_edit, date_edit, ma_dvcs, database_code, ma_ct,
+    signedDate, submittedDate, mau_hd, so_benh_an, sovb, ngayvb, ghi_chu, so_hd_dc, inv_originalId, signature, dieu_tri, ma1,
+    inv_itemCode, inv_itemName, inv_unitCode, inv_unitName, inv_unitPrice, inv_quantity, inv_TotalAmountWithoutVat,
+    inv_vatPercentage, inv_vatAmount, inv_TotalAmount, inv_invoiceNumber1, nguoi_ky, sobaomat, trang_thai_hd, in_chuyen_doi,
+    ngay_ky, nguoi_in_cdoi, ngay_in_cdoi, inv_deliveryOrderNumber, inv_deliveryOrderDate, inv_deliveryBy,
+    inv_transportationMethod, inv_fromWarehouseName, inv_toWarehouseName, inv_sobangke, inv_ngaybangke, key_api, hoadon68_id)
+VALUES (@ID_bien_lai, @Type, @windowid, @id, @inv_InvoiceAuth_id, @inv_invoiceType, @inv_InvoiceCode_id, @inv_invoiceSeries,
+    @inv_invoiceNumber, @inv_invoiceName, @inv_invoiceIssuedDate, @inv_submittedDate, @inv_contractNumber, @inv_contractDate,
+    @inv_currencyCode, @inv_exchangeRate, @inv_invoiceNote, @inv_adjustmentType, @inv_originalInvoiceId,
+    @inv_additionalReferenceDes, @inv_additionalReferenceDate, @inv_buyerDisplayName, @ma_dt, @inv_buyerLegalName,
+    @inv_buyerTaxCode, @inv_buyerAddressLine, @inv_buyerEmail, @inv_buyerBankAccount, @inv_buyerBankName, @inv_paymentMethodName,
+    @inv_sellerBankAccount, @inv_sellerBankName, @inv_discountAmount, @trang_thai, @user_new, @date_new, @user_edit, @date_edit,
+    @ma_dvcs, @database_code, @ma_ct, @signedDate, @submittedDate, @mau_hd, @so_benh_an, @sovb, @ngayvb, @ghi_chu, @so_hd_dc,
+    @inv_originalId, @signature, @dieu_tri, @ma1, @inv_itemCode, @inv_itemName, @inv_unitCode, @inv_unitName, @inv_unitPrice,
+    @inv_quantity, @inv_TotalAmountWithoutVat, @inv_vatPercentage, @inv_vatAmount, @inv_TotalAmount, @inv_invoiceNumber1,
+    @nguoi_ky, @sobaomat, @trang_thai_hd, @in_chuyen_doi, @ngay_ky, @nguoi_in_cdoi, @ngay_in_cdoi, @inv_deliveryOrderNumber,
+    @inv_deliveryOrderDate, @inv_deliveryBy, @inv_transportationMethod, @inv_fromWarehouseName, @inv_toWarehouseName,
+    @inv_sobangke, @inv_ngaybangke, @key_api, @hoadon68_id);
+SELECT last_insert_rowid();
