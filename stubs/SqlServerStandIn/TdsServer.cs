@@ -205,15 +205,13 @@ namespace SqlServerStandIn
         static void WriteResult(BinaryWriter w, SqliteDataReader r)
         {
             var rows = new List<object[]>();
-            string[] declared = null;
             while (r.Read())
             {
-                declared ??= Enumerable.Range(0, r.FieldCount).Select(r.GetDataTypeName).ToArray();
                 var row = new object[r.FieldCount];
                 r.GetValues(row);
                 rows.Add(row);
             }
-            declared ??= Enumerable.Range(0, r.FieldCount).Select(r.GetDataTypeName).ToArray();
+            string[] declared = Enumerable.Range(0, r.FieldCount).Select(r.GetDataTypeName).ToArray();
             var kinds = new char[r.FieldCount];
             w.Write((byte)0x81);
             w.Write((ushort)r.FieldCount);

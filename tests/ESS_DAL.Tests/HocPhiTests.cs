@@ -28,7 +28,7 @@ namespace ESS_DAL.Tests
         [Fact]
         public void Retake_receipt_lines_load_and_the_receipt_is_cancelled()
         {
-            Assert.Equal(new[] { "1|1000", "1|200" }, Rows(dal.Load_BienLaiThuChiTiet_ThiLai(1)).Select(r => r.Split('|')[1] + "|" + r.Split('|')[4]));
+            Assert.Equal(new[] { "1|1000", "5|200" }, dal.Load_BienLaiThuChiTiet_ThiLai(1).Rows.Cast<DataRow>().Select(r => $"{r["ID_thu_chi"]}|{r["So_tien"]:0}"));
             Assert.Equal(1, dal.Update_BienLaiThuThiLai_HuyPhieu(1, "Sai số tiền"));
             Assert.Equal(new[] { "True|Sai số tiền" }, Rows(Exec("SELECT Huy_phieu, Ly_do FROM BienLaiThu WHERE ID_bien_lai = 1")));
         }
