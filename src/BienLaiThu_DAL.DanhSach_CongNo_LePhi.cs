@@ -525,9 +525,7 @@ namespace ESS_DAL.DBManager
                 arrPara[3] = new SqlParameter("@Lan_thu", Lan_thu);
                 arrPara[4] = new SqlParameter("@Thu_chi", Thu_chi);
 
-                DataTable objDTB = UDB.SelectTableSP("TS_BienLaiThuTuyenSinh_Get_Bienlai", arrPara);
-
-                return objDTB;
+                return UDB.SelectTableSP("TS_BienLaiThuTuyenSinh_Get_Bienlai", arrPara);
             }
             catch (Exception ex)
             {
@@ -546,9 +544,7 @@ namespace ESS_DAL.DBManager
                 arrPara[0] = new SqlParameter("@ID_thi_sinh", ID_thi_sinh);
                 arrPara[1] = new SqlParameter("@Nam_tuyen_sinh", Nam_tuyen_sinh);
 
-                DataTable objDTB = UDB.SelectTableSP("TS_MucThuTuyenSinh_KhoanNop_LePhi_DanhSach", arrPara);
-
-                return objDTB;
+                return UDB.SelectTableSP("TS_MucThuTuyenSinh_KhoanNop_LePhi_DanhSach", arrPara);
             }
             catch (Exception ex)
             {
