@@ -5,7 +5,7 @@ using static ESS_DAL.Tests.StandIn;
 
 namespace ESS_DAL.Tests
 {
-    // Jobs 1 to 6 on one set of rows: students 1 and 2 in class 10, student 3 in class 20; term 1 and 2 of 2025-2026.
+    // Tuition summaries, credits, retakes and debts on one set of rows: students 1 and 2 in class 10, student 3 in class 20; term 1 and 2 of 2025-2026.
     // Fee item 1 is tuition by course module (Dot 1), item 5 another charge (Dot 2). Receipt 2 is cancelled.
     [Collection("stand-in")]
     public class HocPhiTests

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace ESS_DAL.Tests
 {
-    // Job 10: admission-fee receipts of an applicant.
+    // Admission-fee receipts of an applicant.
     [Collection("stand-in")]
     public class LePhiTests
     {

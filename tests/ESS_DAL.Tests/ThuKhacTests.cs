@@ -6,7 +6,7 @@ using static ESS_DAL.Tests.StandIn;
 
 namespace ESS_DAL.Tests
 {
-    // Jobs 7, 8, 9, 11, 12 and 13. Students 1 and 2 in class 10, student 3 in class 20, term 1 of 2025-2026.
+    // Receipt listings, other charges, per-class summaries, entry/exit history and e-invoices. Students 1 and 2 in class 10, student 3 in class 20, term 1 of 2025-2026.
     // Receipts of other charges (Thu_chi 2): 1 and 2 in September, 3 cancelled, 4 in October; receipt 5 is tuition (Thu_chi 1).
     [Collection("stand-in")]
     public class ThuKhacTests
